@@ -114,9 +114,7 @@ public class maingame : MonoBehaviour {
 		if(camera_locked) {
 			return;
 		}
-		Vector3 v = Vector3.SmoothDamp(main_camera.transform.position, desired_camera_pos.position, ref camera_dp, 1.0F);
-
-		main_camera.transform.position = v;
+		main_camera.transform.position = Vector3.SmoothDamp(main_camera.transform.position, desired_camera_pos.position, ref camera_dp, 1.0F);
 
 		main_camera.transform.LookAt(apple.transform);
 
@@ -129,8 +127,7 @@ public class maingame : MonoBehaviour {
 		// move it
 		roll_ref.position = new Vector3(main_camera.transform.position.x, apple.transform.position.y, main_camera.transform.position.z);
 		roll_ref.LookAt(apple.transform);
-		Vector3 tmp = roll_ref.TransformDirection((Input.GetAxis("Vertical")*apple_roll_speed*Time.deltaTime), 0, (-Input.GetAxis("Horizontal")*apple_roll_speed*Time.deltaTime));
-		apple.rigidbody.AddTorque(tmp);
+		apple.rigidbody.AddTorque(roll_ref.TransformDirection((Input.GetAxis("Vertical")*apple_roll_speed*Time.deltaTime), 0, (-Input.GetAxis("Horizontal")*apple_roll_speed*Time.deltaTime)));
 
 		float rotAmt = 0;
 		if(Input.GetKey(KeyCode.Comma)) {
