@@ -52,7 +52,7 @@ public class maingame : MonoBehaviour {
 		apple.rigidbody.velocity = Vector3.zero;
 		apple.rigidbody.angularVelocity = Vector3.zero;
 		main_camera.transform.position = respawn_pos;
-		apple.transform.localScale = new Vector3(1,1,1);
+		apple.transform.localScale = Vector3.one;
 
 		enemy1.transform.position = enemy1_start_pos;
 		enemy2.transform.position = enemy2_start_pos;
